@@ -134,12 +134,12 @@ public class ChangeTrackingRepository
             "SELECT OBJECT_NAME(object_id) AS TableName FROM sys.change_tracking_tables");
     }
 
-    public static async Task<IEnumerable<(string, string)>> TableDependencies(string connectionString)
+    public static async Task<IEnumerable<(string DependentTable, string ReferencedTable)>> TableDependencies(string connectionString)
     {
         await using var connection = new SqlConnection(connectionString);
         // Each pair is (table, table it references by foreign key); DISTINCT collapses
         // multi-column keys to one row. References to the three named tables are left out.
-        return await connection.QueryAsync<(string, string)>(
+        return await connection.QueryAsync<(string DependentTable, string ReferencedTable)>(
             @"
                 SELECT DISTINCT
 	                OBJECT_NAME(f.parent_object_id) AS [Name] ,

@@ -23,7 +23,7 @@ namespace Cloud.Sync.Core.Repository
             var columns = await EntityRepository.GetColumns(connection, tableName);
             // Deferred query; the First() call at the end throws if the table reports no primary
             // key column.
-            var primaryKeys = columns.Where(c => c.isPrimaryKey).Select(c => c.columnName);
+            var primaryKeys = columns.Where(c => c.IsPrimaryKey).Select(c => c.Name);
 
             // Check if stored procedure already exists
             var procExists = await connection.ExecuteScalarAsync<int>(
@@ -31,7 +31,7 @@ namespace Cloud.Sync.Core.Repository
                 new { ProcedureName = procedureName });
 
             // SQL for change data capture procedure
-            var columnList = string.Join(",\n\t\t\t\t\t\t", columns.Select(c => $"{tableName}.{c.columnName}"));
+            var columnList = string.Join(",\n\t\t\t\t\t\t", columns.Select(c => $"{tableName}.{c.Name}"));
 
             // The procedure marks every row as an update ('U') at @NewSyncVersion, because changes
             // are inferred from Last_Sold and StockMovementsTable dates rather than real change

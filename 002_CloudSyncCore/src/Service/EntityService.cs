@@ -34,6 +34,13 @@ public class EntityService<TEntity> : IEntityService
     protected int ChunkSize { get; set; }
     protected int PublishSize { get; set; }
 
+    public EntityService(Tenant tenant, MessageService messageService)
+    {
+        Tenant = tenant;
+        TableName = typeof(TEntity).Name;
+        this.messageService = messageService;
+    }
+
     public async Task<bool> Setup(bool isChangeTracking)
     {
         try

@@ -1,5 +1,4 @@
 using System.Data.Common;
-using Cloud.Sync.Contract;
 
 namespace Cloud.Sync.Core.Service;
 

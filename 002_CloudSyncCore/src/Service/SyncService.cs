@@ -2,7 +2,6 @@ using Cloud.Sync.Contracts.Interfaces;
 using Cloud.Sync.Core.Helpers;
 using Cloud.Sync.Core.Repository;
 using Cloud.Sync.Core.Service.EJ;
-using Cloud.Sync.Core.Service.Image;
 using Microsoft.Extensions.DependencyInjection;
 using Serilog;
 using Spectre.Console;

@@ -5,7 +5,6 @@ using Cloud.Sync.Core.Data;
 using Microsoft.EntityFrameworkCore;
 using Serilog.Core;
 using Serilog.Events;
-using AuthenticationManagement;
 using System.Runtime.InteropServices;
 
 namespace Cloud.Sync.Core.Service
