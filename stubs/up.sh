@@ -77,4 +77,9 @@ if ! listening 14330; then
   nohup stubs/SqlServerStandIn/bin/Debug/net8.0/SqlServerStandIn 14330 > "$STATE/sqlserver.log" 2>&1 &
   wait_for 14330
 fi
-echo "broker on 5671 (management 15672), SQL Server stand-in on 14330; logs in $STATE"
+if ! listening 5080; then
+  dotnet build stubs/OnboardingStandIn -v q -nologo >/dev/null
+  nohup stubs/OnboardingStandIn/bin/Debug/net8.0/OnboardingStandIn 5080 "$PWD/stubs/OnboardingStandIn/site" > "$STATE/onboarding.log" 2>&1 &
+  wait_for 5080
+fi
+echo "broker on 5671 (management 15672), SQL Server stand-in on 14330, onboarding stand-in on 5080; logs in $STATE"
