@@ -163,7 +163,7 @@ public class MessageService
 		ms.Write(Encoding.UTF8.GetBytes(Tenant.DatabaseReference));
 		ms.Write(packedPayload);
 
-		var hash = hmac.ComputeHash(ms.GetBuffer());
+		var hash = hmac.ComputeHash(ms.ToArray());
 		return BitConverter.ToString(hash).Replace("-", "").ToLower(); ;
 	}
 
