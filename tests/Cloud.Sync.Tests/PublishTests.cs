@@ -16,12 +16,6 @@ namespace Cloud.Sync.Tests;
 /// <summary>Publishing staged pages to the broker that stubs/up.sh starts.</summary>
 public class PublishTests
 {
-    static PublishTests()
-    {
-        using var context = new SyncContext();
-        context.Database.Migrate();
-    }
-
     /// <summary>A tenant scope with its tenant and messaging set up and one table ready to sync.</summary>
     private static async Task<(IServiceScope Scope, Tenant Tenant, IEntityService Table)> Prepare(TenantSettings settings, string table)
     {

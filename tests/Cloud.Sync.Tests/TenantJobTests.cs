@@ -15,12 +15,6 @@ namespace Cloud.Sync.Tests;
 /// <summary>The tenant jobs against the SQL Server stand-in and the broker that stubs/up.sh starts.</summary>
 public class TenantJobTests
 {
-    static TenantJobTests()
-    {
-        using var context = new SyncContext();
-        context.Database.Migrate();
-    }
-
     private static async Task<List<EntityChange<TEntity>>> Read<TEntity>(IAsyncEnumerable<IEnumerable<EntityChange<TEntity>>> reader) where TEntity : Contracts.Interfaces.ICloudEntity
     {
         var all = new List<EntityChange<TEntity>>();

@@ -17,12 +17,6 @@ namespace Cloud.Sync.Tests;
 /// <summary>The update check against the onboarding stand-in.</summary>
 public class UpdateCheckTests
 {
-    static UpdateCheckTests()
-    {
-        using var context = new SyncContext();
-        context.Database.Migrate();
-    }
-
     private static SyncOptions Options(string url, params TenantSettings[] tenants) => new()
     {
         UpdateOptions = new UpdateOptions { OnboardURL = url },
