@@ -174,11 +174,11 @@ public static partial class Engine
             var keys = table.KeyIndexes.ToList();
             var rowsByKey = table.Rows.ToDictionary(table.KeyOf);
             var rows = new List<object?[]>();
-            foreach (var change in table.Changes.Values.Where(c => c.Version > last && c.Version <= newVersion).OrderBy(c => c.Version))
+            foreach (var (key, change) in table.Changes.Where(c => c.Value.Version > last && c.Value.Version <= newVersion).OrderBy(c => c.Value.Version))
             {
                 var operation = change.Deleted ? "D" : change.CreationVersion > last ? "I" : "U";
                 if (procedure.DeleteFilter && operation == "D" && change.CreationVersion > last) continue;
-                var row = change.Deleted ? null : rowsByKey.GetValueOrDefault(string.Join("\u0001", change.Key.Select(k => Value.Text(k).ToUpperInvariant())));
+                var row = change.Deleted ? null : rowsByKey.GetValueOrDefault(key);
                 object? Column(string? qualifier, string column)
                 {
                     if ("CT".Equals(qualifier, StringComparison.OrdinalIgnoreCase))
@@ -240,7 +240,11 @@ public static partial class Engine
             if (p.Take("COALESCE")) return Coalesce(p);
             long? top = null;
             if (p.Take("TOP"))
-                top = Convert.ToInt64(p.Take("(") ? p.Value(Param).Also(() => p.Expect(")")) : p.Value(Param));
+            {
+                var parens = p.Take("(");
+                top = Convert.ToInt64(p.Value(Param));
+                if (parens) p.Expect(")");
+            }
             var items = new List<(string Kind, string Column, string Alias, SqlType? Cast)>();
             do
             {
@@ -476,11 +480,6 @@ public static partial class Engine
     private static partial Regex ChangesTemplate();
 }
 
-static class Chaining
-{
-    public static T Also<T>(this T value, Action action) { action(); return value; }
-}
-
 /// <summary>Conditions joined by AND: comparisons of columns, literals and parameters, and IS [NOT] NULL.</summary>
 public class Condition
 {
@@ -604,7 +603,12 @@ public partial class Parser
         if (Peek != null) throw new SqlError(102, $"Incorrect syntax near '{Peek}' in: {Text}");
     }
 
-    public string Word() => (Peek ?? throw new SqlError(102, $"Incorrect syntax near the end of: {Text}")).ToUpperInvariant().Also(() => _pos++);
+    public string Word()
+    {
+        var word = Peek ?? throw new SqlError(102, $"Incorrect syntax near the end of: {Text}");
+        _pos++;
+        return word.ToUpperInvariant();
+    }
 
     public bool PeekName() => Peek is { } t && (t.StartsWith('[') || char.IsLetter(t[0]) || t[0] == '_') && !IsKeyword(t) && !(t.StartsWith("N'") || t.Equals("NULL", StringComparison.OrdinalIgnoreCase));
 
