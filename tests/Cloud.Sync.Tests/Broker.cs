@@ -12,7 +12,7 @@ sealed class Broker : IDisposable
 
     private Broker(string routingKey)
     {
-        var settings = Tenants.Of("BackOffice", 0).RabbitMQSettings!;
+        var settings = Tenants.Broker;
         _connection = new ConnectionFactory
         {
             Uri = new Uri("amqps://" + settings.HostName),

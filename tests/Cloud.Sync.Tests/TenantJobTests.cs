@@ -26,7 +26,7 @@ public class TenantJobTests
     public async Task Setup_and_sync_track_every_table_and_changes_come_back_with_their_operation()
     {
         var settings = Tenants.Of("BackOffice", 3001);
-        var connectionString = Tenants.ConnectionString(settings);
+        var connectionString = new Tenant(settings).ConnectionString;
         using var scope = Tenants.Scope(settings);
         var sync = scope.ServiceProvider.GetRequiredService<SyncService>();
 
@@ -68,7 +68,7 @@ public class TenantJobTests
     [Fact]
     public async Task Enabling_change_tracking_fails_for_a_missing_table_and_succeeds_again_for_a_tracked_one()
     {
-        var connectionString = Tenants.ConnectionString(Tenants.Of("BackOffice", 3002));
+        var connectionString = new Tenant(Tenants.Of("BackOffice", 3002)).ConnectionString;
 
         Assert.False(await ChangeTrackingRepository.EnableTableChangeTracking(connectionString, "NoSuchTable", Log.Logger));
         await ChangeTrackingRepository.EnableTableChangeTracking(connectionString, "Sizes", Log.Logger);

@@ -16,7 +16,8 @@ static class Tenants
     private static readonly SyncOptions Settings = new ConfigurationBuilder()
         .AddJsonFile(Path.Combine(AppContext.BaseDirectory, "appsettings.json")).Build().Get<SyncOptions>()!;
 
-    public static string Encrypted(string text) => EncryptionService.Encrypt(text, "cloudEncryptionKey");
+    /// <summary>The shipped broker settings.</summary>
+    public static RabbitMQSettings Broker => Settings.RabbitMQOptions;
 
     /// <summary>A copy of the shipped tenant of that type, under its own customer number.</summary>
     public static TenantSettings Of(string type, double customerNumber)
@@ -25,11 +26,9 @@ static class Tenants
         return new TenantSettings
         {
             CustomerNumber = customerNumber, Name = shipped.Name, Type = type, ConnectionString = shipped.ConnectionString,
-            Identity = shipped.Identity, SigningKey = shipped.SigningKey, RabbitMQSettings = Settings.RabbitMQOptions
+            Identity = shipped.Identity, SigningKey = shipped.SigningKey, RabbitMQSettings = Broker
         };
     }
-
-    public static string ConnectionString(TenantSettings tenant) => EncryptionService.Decrypt(tenant.ConnectionString, "cloudEncryptionKey");
 
     public static IServiceScope Scope(TenantSettings tenant, CloudStateService? cloudStates = null)
     {

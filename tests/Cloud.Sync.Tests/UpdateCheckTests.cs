@@ -21,7 +21,7 @@ public class UpdateCheckTests
     {
         UpdateOptions = new UpdateOptions { OnboardURL = url },
         TenantOptions = new TenantOptions { Tenants = [.. tenants] },
-        RabbitMQOptions = Tenants.Of("BackOffice", 0).RabbitMQSettings!
+        RabbitMQOptions = Tenants.Broker
     };
 
     /// <summary>The updater as Program registers it.</summary>
@@ -61,7 +61,7 @@ public class UpdateCheckTests
         Assert.False(await Updater(Options(run.Url, settings), cloudStates).CheckForUpdates(CancellationToken.None));
         Assert.True(cloudStates.CloudStates.ContainsKey((4001, settings.Name, settings.Type)));
 
-        await using (var connection = new SqlConnection(Tenants.ConnectionString(settings)))
+        await using (var connection = new SqlConnection(new Tenant(settings).ConnectionString))
             await connection.ExecuteAsync("UPDATE SettingsTable SET SettingValue = 'Renamed' WHERE SettingName = 'VenueName'");
         await sync.Sync(0);
 
