@@ -88,8 +88,10 @@ public class TenantJobTests
         var items = await queries.EJItemIdWhereClause("EJItemsTable");
 
         Assert.Equal("EJTable.Transaction_Number >= 12", clause);
-        Assert.Equal("EJItemsTable.ID >= 4", items);
+        Assert.Equal("EJItemsTable.ID >= 3", items);
         var rows = await Read(EntityRepository.GetOnboardReader<EJTable>(tenant.ConnectionString, clause));
         Assert.Equal([12L, 13L], rows.Select(r => r.Entity.Transaction_Number));
+        var itemRows = await Read(EntityRepository.GetOnboardReader<EJItemsTable>(tenant.ConnectionString, items));
+        Assert.Equal([12L, 13L], itemRows.Select(r => r.Entity.Transaction_Number));
     }
 }

@@ -24,8 +24,8 @@ public class EJRepository
     }
 
     /// <summary>
-    /// Uses a strict '&gt;', so items of the transaction passed in are not counted. With none
-    /// newer, falls back to the highest item id, then 0.
+    /// Smallest item id of the transaction passed in or of a later one. With none, falls back to
+    /// the highest item id, then 0.
     /// </summary>
     public static async Task<long> GetOldestValidEJItemId(string connectionString, long oldestTransactionNumber)
     {
@@ -34,7 +34,7 @@ public class EJRepository
                 SELECT COALESCE(
                 (	SELECT		MIN(ID) 
 	                FROM		EJItemsTable 
-	                WHERE		Transaction_Number > @OldestTransactionNumber),
+	                WHERE		Transaction_Number >= @OldestTransactionNumber),
                 (	SELECT		MAX(ID) 
 	                FROM		EJItemsTable),
 	                0)
@@ -53,7 +53,7 @@ public class EJRepository
                 (	SELECT		MIN(EJMediaCardTable.ID)
                     FROM		EJMediaCardTable
                     INNER JOIN	EJMediaTable ON EJMediaCardTable.ID = EJMediaTable.ID
-                    WHERE		EJMediaTable.Transaction_Number > @OldestTransactionNumber),
+                    WHERE		EJMediaTable.Transaction_Number >= @OldestTransactionNumber),
                 (	SELECT		MAX(ID) 
                     FROM EJMediaCardTable),
 	                0)
