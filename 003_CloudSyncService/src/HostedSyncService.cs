@@ -119,6 +119,8 @@ public class HostedSyncService : BackgroundService
         var options = new ParallelOptions()
         {
             CancellationToken = _stoppingToken,
+            // Each tenant's loop runs until the service stops, so every tenant needs its own slot.
+            MaxDegreeOfParallelism = Math.Max(1, _tenantScopes.Count),
         };
 
         await Parallel.ForEachAsync(_tenantScopes, options, async (tenantScope, stoppingToken) =>

@@ -44,8 +44,11 @@ sealed class Processes : IDisposable
         throw new TimeoutException("onboarding stand-in did not start");
     }
 
-    /// <summary>Runs the built service from a copy of its folder until a line holding the text is logged.</summary>
-    public async Task<string> RunServiceUntil(object settings, string text)
+    /// <summary>
+    /// Runs the built service from a copy of its folder until a line holding the text is logged
+    /// and then, if given, until done answers true.
+    /// </summary>
+    public async Task<string> RunServiceUntil(object settings, string text, Func<Task<bool>>? done = null)
     {
         if (!Directory.Exists(ServiceFolder))
             foreach (var file in Directory.EnumerateFiles(Path.Combine(Root, "003_CloudSyncService", Output), "*", SearchOption.AllDirectories))
@@ -65,10 +68,15 @@ sealed class Processes : IDisposable
         try
         {
             await found.Task.WaitAsync(TimeSpan.FromSeconds(60));
+            for (var waited = 0; done != null && !await done(); waited++)
+            {
+                if (waited == 120) lock (log) throw new TimeoutException($"'{text}' was logged, but the run never got done:\n{log}");
+                await Task.Delay(500);
+            }
             await Task.Delay(500);
             lock (log) return log.ToString();
         }
-        catch (TimeoutException)
+        catch (TimeoutException) when (!found.Task.IsCompleted)
         {
             lock (log) throw new TimeoutException($"'{text}' was not logged:\n{log}");
         }
