@@ -4,7 +4,6 @@ using Cloud.Sync.Core.Data;
 using Cloud.Sync.Core.Repository;
 using Cloud.Sync.Core.Service;
 using Cloud.Sync.Core.Service.EJ;
-using Cloud.Sync.Service;
 using Dapper;
 using Microsoft.Data.SqlClient;
 using Microsoft.Data.Sqlite;
@@ -100,21 +99,15 @@ public class TenantJobTests
     [Fact]
     public async Task The_built_service_onboards_every_tenant_when_there_are_more_tenants_than_processors()
     {
-        var tenants = Enumerable.Range(1, Environment.ProcessorCount + 1).Select(n => Tenants.Of("BackOffice", 3100 + n)).ToList();
-        var settings = new SyncOptions
-        {
-            UpdateOptions = new UpdateOptions { OnboardURL = "http://127.0.0.1:1" },
-            TenantOptions = new TenantOptions { Tenants = tenants },
-            RabbitMQOptions = Tenants.Broker
-        };
+        var tenants = Enumerable.Range(1, Environment.ProcessorCount + 1).Select(n => Tenants.Of("BackOffice", 3100 + n)).ToArray();
         using var run = new Processes();
 
         // Done once every tenant's tables all have a sync version in the service's own state database.
-        await run.RunServiceUntil(settings, "Tenant setup complete", async () =>
+        await run.RunServiceUntil(Tenants.Options("http://127.0.0.1:1", tenants), "Tenant setup complete", async () =>
         {
             await using var state = new SqliteConnection($"Data Source={Path.Combine(run.ServiceFolder, SyncContext.DbName)}");
             return await state.ExecuteScalarAsync<int>(@"SELECT COUNT(*) FROM Tenants WHERE NOT EXISTS
-                (SELECT 1 FROM Tables WHERE Tables.TenantId = Tenants.Id AND Tables.SyncVersion IS NULL)") == tenants.Count;
+                (SELECT 1 FROM Tables WHERE Tables.TenantId = Tenants.Id AND Tables.SyncVersion IS NULL)") == tenants.Length;
         });
     }
 }

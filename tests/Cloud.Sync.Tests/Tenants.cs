@@ -19,6 +19,14 @@ static class Tenants
     /// <summary>The shipped broker settings.</summary>
     public static RabbitMQSettings Broker => Settings.RabbitMQOptions;
 
+    /// <summary>Service settings with the shipped broker, the given onboarding server and tenants.</summary>
+    public static SyncOptions Options(string onboardUrl, params TenantSettings[] tenants) => new()
+    {
+        UpdateOptions = new UpdateOptions { OnboardURL = onboardUrl },
+        TenantOptions = new TenantOptions { Tenants = [.. tenants] },
+        RabbitMQOptions = Broker
+    };
+
     /// <summary>A copy of the shipped tenant of that type, under its own customer number.</summary>
     public static TenantSettings Of(string type, double customerNumber)
     {

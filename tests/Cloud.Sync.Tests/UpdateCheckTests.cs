@@ -17,13 +17,6 @@ namespace Cloud.Sync.Tests;
 /// <summary>The update check against the onboarding stand-in.</summary>
 public class UpdateCheckTests
 {
-    private static SyncOptions Options(string url, params TenantSettings[] tenants) => new()
-    {
-        UpdateOptions = new UpdateOptions { OnboardURL = url },
-        TenantOptions = new TenantOptions { Tenants = [.. tenants] },
-        RabbitMQOptions = Tenants.Broker
-    };
-
     /// <summary>The updater as Program registers it.</summary>
     private static SelfUpdater Updater(SyncOptions options, CloudStateService cloudStates) => new ServiceCollection()
         .AddSingleton(Microsoft.Extensions.Options.Options.Create(options))
@@ -58,7 +51,7 @@ public class UpdateCheckTests
             ]
         });
 
-        Assert.False(await Updater(Options(run.Url, settings), cloudStates).CheckForUpdates(CancellationToken.None));
+        Assert.False(await Updater(Tenants.Options(run.Url, settings), cloudStates).CheckForUpdates(CancellationToken.None));
         Assert.True(cloudStates.CloudStates.ContainsKey((4001, settings.Name, settings.Type)));
 
         await using (var connection = new SqlConnection(new Tenant(settings).ConnectionString))
@@ -79,10 +72,10 @@ public class UpdateCheckTests
     public async Task New_settings_are_written_beside_the_service_which_restarts_for_update()
     {
         using var run = new Processes();
-        var newSettings = Options("http://127.0.0.1:1/new");
+        var newSettings = Tenants.Options("http://127.0.0.1:1/new");
         await run.StartOnboarding(new SyncCheckResponseV2 { Settings = newSettings });
 
-        var log = await run.RunServiceUntil(Options(run.Url), "Service restarting for update");
+        var log = await run.RunServiceUntil(Tenants.Options(run.Url), "Service restarting for update");
 
         var written = JsonSerializer.Deserialize<SyncOptions>(await File.ReadAllTextAsync(Path.Combine(run.ServiceFolder, "appsettings.json")))!;
         Assert.Equal("http://127.0.0.1:1/new", written.UpdateOptions.OnboardURL);
@@ -98,13 +91,13 @@ public class UpdateCheckTests
             using (var entry = new StreamWriter(zip.CreateEntry("release-notes.txt").Open()))
                 await entry.WriteAsync("version 2");
 
-        await run.RunServiceUntil(Options(run.Url), "Service restarting for update");
+        await run.RunServiceUntil(Tenants.Options(run.Url), "Service restarting for update");
 
         var update = Path.Combine(run.ServiceFolder, "SwiftCSS_Update");
         Assert.Equal("version 2", await File.ReadAllTextAsync(Path.Combine(update, "release-notes.txt")));
         Assert.False(File.Exists(Path.Combine(update, "v2.zip")));
 
-        var second = await run.RunServiceUntil(Options(run.Url), "Tenant setup complete");
+        var second = await run.RunServiceUntil(Tenants.Options(run.Url), "Tenant setup complete");
         Assert.Contains("skipping download", second);
         Assert.DoesNotContain("Service restarting for update", second);
     }
@@ -113,9 +106,9 @@ public class UpdateCheckTests
     public async Task A_refused_signature_gives_false()
     {
         using var run = new Processes();
-        await run.StartOnboarding(new SyncCheckResponseV2 { Settings = Options("http://127.0.0.1:1/new") }, secret: "AnotherSecretKey");
+        await run.StartOnboarding(new SyncCheckResponseV2 { Settings = Tenants.Options("http://127.0.0.1:1/new") }, secret: "AnotherSecretKey");
 
-        Assert.False(await Updater(Options(run.Url), new CloudStateService()).CheckForUpdates(CancellationToken.None));
+        Assert.False(await Updater(Tenants.Options(run.Url), new CloudStateService()).CheckForUpdates(CancellationToken.None));
         Assert.False(File.Exists(Path.Combine(run.Site, "last-request.json")));
     }
 }
