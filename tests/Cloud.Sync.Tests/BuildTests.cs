@@ -73,6 +73,9 @@ public class BuildTests
 
         Assert.NotEqual("Server=127.0.0.1;User ID=sa", encrypted);
         Assert.Equal("Server=127.0.0.1;User ID=sa", EncryptionService.Decrypt(encrypted, Secrets.EncryptionKey));
+        // A value may end in '=', as a base64 password does.
+        var endsInEquals = EncryptionService.Encrypt("Server=127.0.0.1;Password=c2E=", Secrets.EncryptionKey);
+        Assert.Equal("Server=127.0.0.1;Password=c2E=", EncryptionService.Decrypt(endsInEquals, Secrets.EncryptionKey));
     }
 
     [Fact]

@@ -18,7 +18,7 @@ public static class EncryptionService
         using var aes = GetAes(encryptionKey);
         var encryptedBytes = Convert.FromBase64String(encrypted);
         var decryptedBytes = aes.CreateDecryptor().TransformFinalBlock(encryptedBytes, 0, encryptedBytes.Length); 
-        return Encoding.UTF8.GetString(decryptedBytes).TrimEnd('=');
+        return Encoding.UTF8.GetString(decryptedBytes);
     }
 
     private static Aes GetAes(string encryptionKey)
