@@ -29,7 +29,7 @@ public class EntityRepository
             {
                 // Offset grows by chunkSize per pass: with 10000, passes read rows 0, 10000, 20000
                 // and so on. Paging stays stable only while the procedure orders by change version
-                // and the bounds stay fixed.
+                // and primary key and the bounds stay fixed.
                 var batch = new
                 {
                     LastSyncVersion = lastSyncVersion,
@@ -81,6 +81,7 @@ public class EntityRepository
             var iteration = 0;
             connection = new SqlConnection(connectionString);
             await connection.OpenAsync();
+            var primaryKeys = (await GetColumns(connection, typeof(TEntity).Name)).Where(c => c.IsPrimaryKey).Select(c => c.Name);
             transaction = connection.BeginTransaction();
 
             while (true)
@@ -96,7 +97,7 @@ public class EntityRepository
                     FROM    {typeof(TEntity).Name} 
                     {(!string.IsNullOrWhiteSpace(whereClause) ? "WHERE     " + whereClause : "")}
                     ORDER BY 
-						(SELECT NULL)
+						{string.Join(", ", primaryKeys)}
                     OFFSET
                         @Offset ROWS 
                     FETCH NEXT 
@@ -171,7 +172,7 @@ public class EntityRepository
                 {deleteClause}
                 {(!string.IsNullOrWhiteSpace(whereClause) ? "AND " + whereClause : "")}
                 ORDER BY 
-                    CT.SYS_CHANGE_VERSION
+                    CT.SYS_CHANGE_VERSION, {string.Join(", ", primaryKeys.Select(keyName => "CT." + keyName))}
                 OFFSET
                     @Offset ROWS
                 FETCH NEXT
