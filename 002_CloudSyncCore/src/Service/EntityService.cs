@@ -196,7 +196,7 @@ public class EntityService<TEntity> : IEntityService
         {
             while (true)
             {
-                var batch = syncContext.Stagings.FirstOrDefault(s => s.TableId == Id && s.DataType == dataType)?.Batch;
+                var batch = syncContext.Stagings.OrderBy(s => s.Batch).FirstOrDefault(s => s.TableId == Id && s.DataType == dataType)?.Batch;
                 if (batch == null)
                 {                     
                     SyncVersion = StagedSyncVersion;
