@@ -42,12 +42,11 @@ public class ImageS3SyncService(Tenant tenant, IOptions<SyncOptions> syncOptions
 
         var prefix = $"{Tenant.CustomerNumber}/images/";
         var deleteTasks = BuildDeleteTasks(s3Client, response.BucketName, prefix, deletes);
+        // The deletes finish before the bucket listing in BuildUploadTasks, so a name that is both
+        // deleted and uploaded is no longer listed and is uploaded again.
+        var deleteds = await Task.WhenAll(deleteTasks);
         var uploadTasks = await BuildUploadTasks(s3Client, response.BucketName, prefix, uploads);
 
-        // The delete requests were started before the bucket listing in BuildUploadTasks, so
-        // deletes and the listing run at the same time. A name that is both deleted and uploaded
-        // may still be listed and then skipped as unchanged.
-        var deleteds = await Task.WhenAll(deleteTasks);
         var uploadeds = await Task.WhenAll(uploadTasks);
 
         // S3 answers a successful DeleteObject with 204 and a successful PutObject with 200. Other
