@@ -88,13 +88,19 @@ public class UpdateCheckTests
         using var run = new Processes();
         await run.StartOnboarding(new SyncCheckResponseV2 { VersionUpdate = new VersionUpdate { URL = run.Url + "/updates/v2.zip", FileName = "v2.zip" } });
         using (var zip = ZipFile.Open(Path.Combine(run.Site, "updates", "v2.zip"), ZipArchiveMode.Create))
+        {
             using (var entry = new StreamWriter(zip.CreateEntry("release-notes.txt").Open()))
                 await entry.WriteAsync("version 2");
+            zip.CreateEntry("runtimes/");
+            using (var entry = new StreamWriter(zip.CreateEntry("runtimes/win/release-notes.txt").Open()))
+                await entry.WriteAsync("windows");
+        }
 
         await run.RunServiceUntil(Tenants.Options(run.Url), "Service restarting for update");
 
         var update = Path.Combine(run.ServiceFolder, "SwiftCSS_Update");
         Assert.Equal("version 2", await File.ReadAllTextAsync(Path.Combine(update, "release-notes.txt")));
+        Assert.Equal("windows", await File.ReadAllTextAsync(Path.Combine(update, "runtimes", "win", "release-notes.txt")));
         Assert.False(File.Exists(Path.Combine(update, "v2.zip")));
 
         var second = await run.RunServiceUntil(Tenants.Options(run.Url), "Tenant setup complete");

@@ -202,10 +202,7 @@ public class SelfUpdater
                     // Extract the contents of the zip into the update folder
                     using (var archive = ZipFile.OpenRead(zipFilePath))
                     {
-                        foreach (var entry in archive.Entries)
-                        {
-                            entry.ExtractToFile(Path.Combine(_updatePath, entry.Name), overwrite: true);
-                        }
+                        archive.ExtractToDirectory(_updatePath, overwriteFiles: true);
                     }
 
                     // Remove the zip after extraction
