@@ -17,7 +17,7 @@ public static class LiveConsole
 
         if (tenants.Count == 1)
         {
-            AnsiConsole.MarkupLine($"[bold][italic]Viewing [green]{tenants[0].Name}[/]. Press enter to exit.[/][/]");
+            AnsiConsole.MarkupLine($"[bold][italic]Viewing [green]{Markup.Escape(tenants[0].Name)}[/]. Press enter to exit.[/][/]");
             AnsiConsole.WriteLine();
 
             CH.ViewTenantId = tenants[0].Id;
@@ -37,7 +37,7 @@ public static class LiveConsole
 
             CH.ViewTenantId = int.MaxValue;
 
-            var names = tenants.Select(t => t.Name);
+            var names = tenants.Select(t => Markup.Escape(t.Name));
             var choice = AnsiConsole.Prompt(new SelectionPrompt<string>()
                 .Title($"Choose a [green]Tenant[/] to view debug logs")
                 .PageSize(10)
@@ -54,7 +54,7 @@ public static class LiveConsole
             if (choice == "[orchid1]View All[/]")
                 CH.ViewTenantId = null;
             else
-                CH.ViewTenantId = tenants.FirstOrDefault(t => t.Name == choice)?.Id;
+                CH.ViewTenantId = tenants.FirstOrDefault(t => Markup.Escape(t.Name) == choice)?.Id;
 
             Console.ReadLine();
         }
