@@ -48,7 +48,7 @@ public class HostedSyncService : BackgroundService
             var migrated = await SetupDatabase();
 
             await StartCheckingForUpdates();
-            if (migrated || _needsRestart)
+            if (migrated)
             {
                 ServiceLogger.Startup(_syncOptions.Value?.TenantOptions);
 
