@@ -63,7 +63,7 @@ public class SelfUpdater
             };
 
             requestMessage = BuildSyncCheckRequestMessage(request);
-            var responseMessage = await _client.SendAsync(requestMessage, stoppingToken);
+            using var responseMessage = await _client.SendAsync(requestMessage, stoppingToken);
 
             if (responseMessage.IsSuccessStatusCode)
             {
@@ -93,6 +93,10 @@ public class SelfUpdater
         catch (Exception ex)
         {
             logger.ForContext("Request", requestMessage?.RequestUri, false).Error(ex, "Error checking for updates");
+        }
+        finally
+        {
+            requestMessage?.Dispose();
         }
 
         return false;
