@@ -16,12 +16,16 @@ namespace Cloud.Sync.Tests;
 /// <summary>Publishing staged pages to the broker that stubs/up.sh starts.</summary>
 public class PublishTests
 {
-    /// <summary>A tenant scope with its tenant and messaging set up and one table ready to sync.</summary>
+    /// <summary>
+    /// A tenant scope with its tenant, database change tracking (as SyncService.Setup turns it on)
+    /// and messaging set up, and one table ready to sync.
+    /// </summary>
     private static async Task<(IServiceScope Scope, Tenant Tenant, IEntityService Table)> Prepare(TenantSettings settings, string table)
     {
         var scope = Tenants.Scope(settings);
         var tenant = scope.ServiceProvider.GetRequiredService<Tenant>();
         await tenant.Setup();
+        await ChangeTrackingRepository.EnableDatabaseChangeTracking(tenant.ConnectionString, 14);
         scope.ServiceProvider.GetRequiredService<MessageService>().Setup();
         var entity = scope.ServiceProvider.GetKeyedServices<IEntityService>(settings.Type).Single(e => e.TableName == table);
         await entity.Setup(false);
