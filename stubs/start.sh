@@ -6,6 +6,6 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 export DOTNET_ROLL_FORWARD=Major
 bash stubs/up.sh
-dotnet build 003_CloudSyncService/Cloud.Sync.Service.csproj
-cd 003_CloudSyncService/bin/Debug/net8.0
+dotnet build Cloud.Sync.Service/Cloud.Sync.Service.csproj
+cd Cloud.Sync.Service/bin/Debug/net8.0
 exec ./Cloud.Sync.Service

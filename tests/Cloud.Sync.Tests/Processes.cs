@@ -51,9 +51,9 @@ sealed class Processes : IDisposable
     public async Task<string> RunServiceUntil(object settings, string text, Func<Task<bool>>? done = null)
     {
         if (!Directory.Exists(ServiceFolder))
-            foreach (var file in Directory.EnumerateFiles(Path.Combine(Root, "003_CloudSyncService", Output), "*", SearchOption.AllDirectories))
+            foreach (var file in Directory.EnumerateFiles(Path.Combine(Root, "Cloud.Sync.Service", Output), "*", SearchOption.AllDirectories))
             {
-                var target = Path.Combine(ServiceFolder, Path.GetRelativePath(Path.Combine(Root, "003_CloudSyncService", Output), file));
+                var target = Path.Combine(ServiceFolder, Path.GetRelativePath(Path.Combine(Root, "Cloud.Sync.Service", Output), file));
                 Directory.CreateDirectory(Path.GetDirectoryName(target)!);
                 File.Copy(file, target);
             }
