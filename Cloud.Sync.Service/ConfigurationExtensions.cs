@@ -38,7 +38,7 @@ public static class ConfigurationExtensions
 
                     // Padding grows to the longest tenant name seen, so a name of 12 characters
                     // after one of 8 sets it to 12.
-                    CH.NamePadding = Math.Max(CH.NamePadding, tenant.Name.Length);
+                    ConsoleHelper.NamePadding = Math.Max(ConsoleHelper.NamePadding, tenant.Name.Length);
 
                     _tenantSettings.Enqueue(tenant);
                     uniqueCronExpression.Add((tenant.CustomerNumber, tenant.Name));

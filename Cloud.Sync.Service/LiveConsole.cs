@@ -20,7 +20,7 @@ public static class LiveConsole
             AnsiConsole.MarkupLine($"[bold][italic]Viewing [green]{Markup.Escape(tenants[0].Name)}[/]. Press enter to exit.[/][/]");
             AnsiConsole.WriteLine();
 
-            CH.ViewTenantId = tenants[0].Id;
+            ConsoleHelper.ViewTenantId = tenants[0].Id;
             Console.ReadLine();
         }
         else
@@ -35,7 +35,7 @@ public static class LiveConsole
         {
             if (needsRestart()) return;
 
-            CH.ViewTenantId = int.MaxValue;
+            ConsoleHelper.ViewTenantId = int.MaxValue;
 
             var names = tenants.Select(t => Markup.Escape(t.Name));
             var choice = AnsiConsole.Prompt(new SelectionPrompt<string>()
@@ -52,9 +52,9 @@ public static class LiveConsole
             AnsiConsole.WriteLine();
 
             if (choice == "[orchid1]View All[/]")
-                CH.ViewTenantId = null;
+                ConsoleHelper.ViewTenantId = null;
             else
-                CH.ViewTenantId = tenants.FirstOrDefault(t => Markup.Escape(t.Name) == choice)?.Id;
+                ConsoleHelper.ViewTenantId = tenants.FirstOrDefault(t => Markup.Escape(t.Name) == choice)?.Id;
 
             Console.ReadLine();
         }

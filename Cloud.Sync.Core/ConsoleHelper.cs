@@ -2,7 +2,7 @@ using Serilog;
 
 namespace Cloud.Sync.Core;
 
-public static class CH
+public static class ConsoleHelper
 {
     public static int? ViewTenantId { get; set; } = int.MaxValue;
     
