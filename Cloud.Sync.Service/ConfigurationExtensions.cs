@@ -24,13 +24,13 @@ public static class ConfigurationExtensions
             {
                 // The key is customer number plus name, so two tenants with the same name but
                 // different customer numbers are both kept.
-                var uniqueCronExpression = new HashSet<(double customerNumber, string name)>();
+                var uniqueTenants = new HashSet<(double customerNumber, string name)>();
                 // A missing options object or tenant list gives an empty loop, which leaves
                 // ValidTenantCount at zero.
                 foreach (var tenant in so?.TenantOptions?.Tenants ?? [])
                 {
                     //check if tenant is duplicated
-                    if (uniqueCronExpression.Contains((tenant.CustomerNumber, tenant.Name))) continue;
+                    if (uniqueTenants.Contains((tenant.CustomerNumber, tenant.Name))) continue;
 
                     // A tenant without its own RabbitMQ settings takes the shared ones and keeps
                     // any it already has.
@@ -41,7 +41,7 @@ public static class ConfigurationExtensions
                     ConsoleHelper.NamePadding = Math.Max(ConsoleHelper.NamePadding, tenant.Name.Length);
 
                     _tenantSettings.Enqueue(tenant);
-                    uniqueCronExpression.Add((tenant.CustomerNumber, tenant.Name));
+                    uniqueTenants.Add((tenant.CustomerNumber, tenant.Name));
                 }
 
                 // Counts the whole queue, so running this configure step twice would queue every

@@ -82,7 +82,7 @@ namespace Cloud.Sync.Core.Repository
             var dbName = string.Empty;
 
             //the registration info row as a dictionary
-            IDictionary<string, object> settingValue;
+            IDictionary<string, object> registrationInfo;
 
             using var connection = new SqlConnection(connectionString);
 
@@ -102,11 +102,11 @@ namespace Cloud.Sync.Core.Repository
             await connection.OpenAsync();
             await connection.ChangeDatabaseAsync("master");
             // QuerySingleAsync throws unless the procedure returns exactly one row.
-            settingValue = (IDictionary<string, object>)await connection.QuerySingleAsync("sqlshield_reg_info2", commandType: System.Data.CommandType.StoredProcedure);
+            registrationInfo = (IDictionary<string, object>)await connection.QuerySingleAsync("sqlshield_reg_info2", commandType: System.Data.CommandType.StoredProcedure);
 
 
             //get the server ID
-            string serverID = (string)settingValue["CurrentServerID"];
+            string serverID = (string)registrationInfo["CurrentServerID"];
 
             //create a unique string using the database file name and server ID
             string sumID = $"{dbName}{serverID}Alex Sample, Jordan Example, Robin Placeholder, Casey Demo";

@@ -12,10 +12,10 @@ public class CloudStateService
     {
         CloudStates.Clear();
 
-        foreach (var syncState in newCloudStates)
+        foreach (var cloudState in newCloudStates)
         {
-            var key = (syncState.CustomerNumber, syncState.TenantName, syncState.TenantType); 
-            CloudStates[key] = syncState;
+            var key = (cloudState.CustomerNumber, cloudState.TenantName, cloudState.TenantType); 
+            CloudStates[key] = cloudState;
         }
     }
 

@@ -90,10 +90,10 @@ public class MessageService
                 // Calculate the delivery tag for this message (sequential from nextPublishSeqNo)
                 var deliveryTag = sequenceNumber++;
 
-                var factor = BuildMessageProps(staging, totalPages);
+                var properties = BuildMessageProps(staging, totalPages);
                 var payload = new ReadOnlyMemory<byte>(staging.Payload);
 
-                queueBatch.Add(_settings.ExchangeName, RoutingKey, true, factor, payload);
+                queueBatch.Add(_settings.ExchangeName, RoutingKey, true, properties, payload);
 
                 // Track this message with its delivery tag
                 _outgoingMessages.TryAdd(deliveryTag, new PublishResult(staging.Id));
@@ -127,11 +127,11 @@ public class MessageService
     /// <summary> Build message properties with entity type and metadata </summary>
     private IBasicProperties BuildMessageProps(SyncStaging staging, int totalPages)
     {
-        var factor = _channel.CreateBasicProperties();
-        factor.Type = staging.TableName;
-        factor.ContentEncoding = "gzip";
-        factor.ContentType = "application/json";
-        factor.Headers = new Dictionary<string, object>
+        var properties = _channel.CreateBasicProperties();
+        properties.Type = staging.TableName;
+        properties.ContentEncoding = "gzip";
+        properties.ContentType = "application/json";
+        properties.Headers = new Dictionary<string, object>
         {
             { "AppVersion", App.Version },
             { "CustomerNumber", double.Parse(Tenant.CustomerNumber) },
@@ -145,7 +145,7 @@ public class MessageService
             { "Signature", ComputeSignature(staging.Payload) },
             { "TenantType", Tenant.Type }
         };
-        return factor;
+        return properties;
     }
 
 	/// <summary>

@@ -15,24 +15,24 @@ namespace Cloud.Sync.Core.Service
     /// </summary>
     public class Tenant : ILogEventEnricher
     {
-        Model.TenantSettings _tenant;
-        public Tenant(TenantSettings Settings)
+        TenantSettings _settings;
+        public Tenant(TenantSettings settings)
         {
-            _tenant = Settings;
+            _settings = settings;
             // The connection string is decrypted once here and kept for the tenant's lifetime.
-            ConnectionString = EncryptionService.Decrypt(_tenant.ConnectionString, "cloudEncryptionKey");
+            ConnectionString = EncryptionService.Decrypt(_settings.ConnectionString, "cloudEncryptionKey");
             DatabaseReference = string.Empty;
         }
         public int Id { get; set; }
-        public string Name => _tenant.Name;
-        public string Type => _tenant.Type;
-        public string CustomerNumber => _tenant.CustomerNumber.ToString();
+        public string Name => _settings.Name;
+        public string Type => _settings.Type;
+        public string CustomerNumber => _settings.CustomerNumber.ToString();
         public string ConnectionString { get; }
         public string DatabaseReference { get; set; }
-        public string Identity => _tenant.Identity;
-        public string SigningKey => _tenant.SigningKey;
+        public string Identity => _settings.Identity;
+        public string SigningKey => _settings.SigningKey;
         public int Region { get; private set; }
-        public RabbitMQSettings RabbitMQSettings => _tenant.RabbitMQSettings;
+        public RabbitMQSettings RabbitMQSettings => _settings.RabbitMQSettings;
 
         /// <summary>
         /// CreateSyncTenant must run first, because Id is used by CreateSyncTable and
