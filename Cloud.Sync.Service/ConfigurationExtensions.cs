@@ -114,13 +114,12 @@ public static class ConfigurationExtensions
             // The service name comes from the folder holding the executable, so copies installed
             // side by side in the Alpha or Test folder register under their own names.
             var folderName = Path.GetFileName(Path.GetDirectoryName(Environment.ProcessPath));
-            var svcName = folderName switch
+            return folderName switch
             {
                 "CloudSyncService_Alpha" => "AlsaLio_Alpha",
                 "CloudSyncService_Test" => "AlsaLio_Test",
                 _ => "AlsaLio"
             };
-            return svcName;
         }
     }
 
@@ -157,7 +156,7 @@ public static class ConfigurationExtensions
     /// </summary>
     private static string DDEnvironment => System.Diagnostics.Debugger.IsAttached
         ? "dev"
-        : Core.Helpers.App.GetApplicationVersion().Major switch
+        : App.GetApplicationVersion().Major switch
         {
             3 => "production",
             2 => "test",

@@ -141,7 +141,7 @@ public class HostedSyncService : BackgroundService
     {
         _needsRestart = await _selfUpdater.CheckForUpdates(_stoppingToken);
 
-        var _ = Task.Run(async () =>
+        _ = Task.Run(async () =>
         {
             while (!_needsRestart && !_stoppingToken.IsCancellationRequested)
             {

@@ -9,7 +9,7 @@ internal class Program
     private static void Main(string[] args)
     {
         var builder = Host.CreateDefaultBuilder(args)
-            .UseWindowsService(options => options.ServiceName = Cloud.Sync.Service.ConfigurationExtensions.ServiceName)
+            .UseWindowsService(options => options.ServiceName = ConfigurationExtensions.ServiceName)
             .UseSerilog((hostBuilderContext, loggerConfiguration) => loggerConfiguration.Configure(),
                 preserveStaticLogger: false, writeToProviders: false)
             .ConfigureServices((hostBuilderContext, services) =>

@@ -51,9 +51,7 @@ namespace Cloud.Sync.Service
             // Body is hashed as UTF-8 and sent base64-encoded; the hashed string must be the exact
             // body sent.
             byte[] encoded = algorithm.ComputeHash(Encoding.UTF8.GetBytes(content));
-            string hcontent = Convert.ToBase64String(encoded);
-
-            return hcontent;
+            return Convert.ToBase64String(encoded);
         }
 
         public static string ComputeSignature(string stringToSign, string secret)
@@ -65,7 +63,7 @@ namespace Cloud.Sync.Service
             using HMACSHA256? algorithm = new HMACSHA256(Convert.FromBase64String(secret));
             // ASCII encoding replaces non-ASCII characters in the path with '?', so the signed
             // bytes differ from the real path.
-            byte[] bytes = System.Text.Encoding.ASCII.GetBytes(stringToSign);
+            byte[] bytes = Encoding.ASCII.GetBytes(stringToSign);
             byte[] computedHash = algorithm.ComputeHash(bytes);
 
             return Convert.ToBase64String(computedHash);

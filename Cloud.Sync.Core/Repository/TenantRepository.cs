@@ -49,7 +49,7 @@ namespace Cloud.Sync.Core.Repository
         public static async Task UpdateAppVersion(string connectionString, string dbType)
         {
             //get the app version from the assembly
-            var appVersion = Core.Helpers.App.Version;
+            var appVersion = App.Version;
 
             using var cnn = new SqlConnection(connectionString);
 
@@ -118,7 +118,7 @@ namespace Cloud.Sync.Core.Repository
             var result = (long)Math.Round(sum / Math.PI * 100000000, 0, MidpointRounding.ToEven);
             // Example: a character sum of 3000 gives 3000 / π × 10^8 ≈ 95492965855, and the last
             // eight digits "92965855" are returned. D8 pads shorter results to eight digits.
-            return result.ToString("D8").Substring((int)(result.ToString("D8").Length - 8));
+            return result.ToString("D8").Substring(result.ToString("D8").Length - 8);
         }
     }
 }

@@ -99,8 +99,7 @@ public class EntityService<TEntity> : IEntityService
                 await StageData("Onboard", newSyncVersion, dataReader);    
             }
 
-            var result = await PublishData("Onboard");
-            return result;
+            return await PublishData("Onboard");
         }
         catch (Exception ex)
         {
@@ -118,8 +117,7 @@ public class EntityService<TEntity> : IEntityService
 
             var dataReader = GetChangesReader(newSyncVersion);
             await StageData("Changes", newSyncVersion, dataReader);
-            var result = await PublishData("Changes");
-            return result;
+            return await PublishData("Changes");
         }
         catch (SqlException sqlEx) when (sqlEx.Number == -2)
         {

@@ -4,9 +4,9 @@ namespace Cloud.Sync.Core.Service;
 
 public interface IEntityService
 {
-    public System.Int32 Id { get; set; }
+    public int Id { get; set; }
     
-    public String TableName { get; }
+    public string TableName { get; }
 
     public bool IsChangeTracking { get; set; }
 
@@ -14,9 +14,9 @@ public interface IEntityService
     
     public long? StagedSyncVersion { get; set; }
     
-    public System.Int32 SyncRate { get; set; }
+    public int SyncRate { get; set; }
 
-    public System.String SyncState { get; set; }
+    public string SyncState { get; set; }
 
     public bool AlwaysCheckSync { get; }
 

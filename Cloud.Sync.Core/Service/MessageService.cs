@@ -48,7 +48,7 @@ public class MessageService
 	{
 		var factory = new ConnectionFactory
 		{
-			Uri = new Uri($"amqps://" + _settings.HostName),
+			Uri = new Uri("amqps://" + _settings.HostName),
 			UserName = EncryptionService.Decrypt(_settings.UserName, "cloudEncryptionKey"),
 			Password = EncryptionService.Decrypt(_settings.Password, "cloudEncryptionKey"),
 			VirtualHost = _settings.VirtualHost,
@@ -164,7 +164,7 @@ public class MessageService
 		ms.Write(packedPayload);
 
 		var hash = hmac.ComputeHash(ms.ToArray());
-		return BitConverter.ToString(hash).Replace("-", "").ToLower(); ;
+		return BitConverter.ToString(hash).Replace("-", "").ToLower();
 	}
 
 	private void HandleBasicAck(ulong deliveryTag, bool multiple)

@@ -33,8 +33,7 @@ public static class SignatureService
 		// The layout "method\npath\ndate;host;hash" must match the verifier byte for byte.
 		string stringToSign = $"{method}\n{pathAndQuery}\n{date};{host};{contentHash}";
 		string signedHeaders = ComputeSignature(stringToSign, secret);
-		string AuthorizationHeader = $"HMAC-SHA256 SignedHeaders=x-ms-date;host;x-ms-content-sha256&Signature=" + signedHeaders;
-		return AuthorizationHeader;
+		return "HMAC-SHA256 SignedHeaders=x-ms-date;host;x-ms-content-sha256&Signature=" + signedHeaders;
 	}
 
 	public static string ComputeContentHash(string content)
