@@ -20,7 +20,7 @@ static class ServiceCollectionExtensions
     private static IServiceCollection AddBackOfficeEntity<TEntity>(this IServiceCollection services)
         where TEntity : ICloudEntity
     {
-        return services.AddKeyedScoped<IEntityService, EntityService<TEntity>>("BackOffice");
+        return services.AddKeyedScoped<IEntityService, EntityService<TEntity>>(TenantType.BackOffice);
     }
 
     /// <summary>
@@ -30,7 +30,7 @@ static class ServiceCollectionExtensions
     private static IServiceCollection AddBackOfficeEntityService<TService>(this IServiceCollection services)
         where TService : class, IEntityService
     {
-        return services.AddKeyedScoped<IEntityService, TService>("BackOffice");
+        return services.AddKeyedScoped<IEntityService, TService>(TenantType.BackOffice);
     }
 
     /// <summary>
@@ -40,7 +40,7 @@ static class ServiceCollectionExtensions
     private static IServiceCollection AddTableTrackingEntity<TEntity>(this IServiceCollection services)
         where TEntity : ICloudEntity
     {
-        return services.AddKeyedScoped<IEntityService, EntityService<TEntity>>("TableTracking");
+        return services.AddKeyedScoped<IEntityService, EntityService<TEntity>>(TenantType.TableTracking);
     }
 
     public static IServiceCollection AddScopedBackOfficeEntities(this IServiceCollection services)

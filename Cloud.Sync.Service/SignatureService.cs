@@ -24,7 +24,7 @@ namespace Cloud.Sync.Service
 
             requestMessage.Headers.Add("x-ms-date", utcNow);
             requestMessage.Headers.Add("x-ms-content-sha256", contentHash);
-            requestMessage.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Signature", authorizationHeader);
+            requestMessage.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue(Core.Secrets.SignatureSchemeName, authorizationHeader);
             
             return requestMessage;
         }

@@ -21,7 +21,7 @@ namespace Cloud.Sync.Core.Repository
 
             using var cnn = new SqlConnection(connectionString);
 
-            if (dbType == "BackOffice")
+            if (dbType == TenantType.BackOffice)
             {
                 //get the tenant region from the Global config table
                 tenantRegion = await cnn.QueryFirstOrDefaultAsync<int>("SELECT TOP(1) OrderAwayLocation FROM GlobalConfigTable WHERE ConfigCounter = 1");
@@ -29,7 +29,7 @@ namespace Cloud.Sync.Core.Repository
                 //get the tenant Backoffice version from the Database version table
                 tenantVersion = await cnn.QueryFirstOrDefaultAsync<string>("SELECT CAST([Version] AS NVARCHAR) AS [Version] FROM DBTableVersions WHERE ObjectName = 'Database'");
             }
-            else if (dbType == "TableTracking")
+            else if (dbType == TenantType.TableTracking)
             {
                 // The SettingValue is converted to int by Dapper; a missing setting gives 0.
                 tenantRegion = await cnn.QueryFirstOrDefaultAsync<int>("SELECT SettingValue FROM SettingsTable WHERE SettingName = 'CloudRegionId'");
@@ -53,7 +53,7 @@ namespace Cloud.Sync.Core.Repository
 
             using var cnn = new SqlConnection(connectionString);
 
-            if (dbType == "BackOffice")
+            if (dbType == TenantType.BackOffice)
             {
                 // Update first and insert only when no row changed, so repeated calls keep a
                 // single CloudSync_Version setting.
@@ -63,7 +63,7 @@ namespace Cloud.Sync.Core.Repository
                     ",
                 new { AppVersion = appVersion });
             }
-            else if (dbType == "TableTracking")
+            else if (dbType == TenantType.TableTracking)
             {
                 // This schema needs a LocationNumber on insert; -1 is used for the setting row.
                 await cnn.ExecuteAsync(@"

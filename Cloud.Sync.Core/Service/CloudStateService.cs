@@ -40,7 +40,7 @@ public class CloudStateService
                 foreach (var tsc in cloudState.TableCloudStates)
                 {
                     SetSyncState(tsc.TableName, tsc.SyncState, entityByName, syncTableByName);
-                    if (tsc.OnboardState == "Reonboard") SetOnboardPlusDependencies(tsc.TableName, entityByName, syncTableByName);
+                    if (tsc.OnboardState == OnboardState.Reonboard) SetOnboardPlusDependencies(tsc.TableName, entityByName, syncTableByName);
                 }
             }
         }

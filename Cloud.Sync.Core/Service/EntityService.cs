@@ -96,10 +96,10 @@ public class EntityService<TEntity> : IEntityService
             if (StagedSyncVersion == null)
             {
                 var dataReader = EntityRepository.GetOnboardReader<TEntity>(Tenant.ConnectionString, await WhereClause, ChunkSize);
-                await StageData("Onboard", newSyncVersion, dataReader);    
+                await StageData(DataType.Onboard, newSyncVersion, dataReader);    
             }
 
-            return await PublishData("Onboard");
+            return await PublishData(DataType.Onboard);
         }
         catch (Exception ex)
         {
@@ -112,12 +112,12 @@ public class EntityService<TEntity> : IEntityService
     {
         try
         {
-            if (StagedSyncVersion != null && !await PublishData("Changes"))
+            if (StagedSyncVersion != null && !await PublishData(DataType.Changes))
                 return false;
 
             var dataReader = GetChangesReader(newSyncVersion);
-            await StageData("Changes", newSyncVersion, dataReader);
-            return await PublishData("Changes");
+            await StageData(DataType.Changes, newSyncVersion, dataReader);
+            return await PublishData(DataType.Changes);
         }
         catch (SqlException sqlEx) when (sqlEx.Number == -2)
         {
@@ -206,8 +206,8 @@ public class EntityService<TEntity> : IEntityService
                     return true;
                 }
                 
-                if (batch == 1 && dataType == "Onboard")
-                    await SetSyncState("WaitingOnboard");
+                if (batch == 1 && dataType == DataType.Onboard)
+                    await SetSyncState(Core.SyncState.WaitingOnboard);
 
                 var totalPages = syncContext.Stagings.Where(s => s.TableId == Id && s.DataType == dataType).Max(s => s.PublishPage);
                 var stagingChunk = syncContext.Stagings

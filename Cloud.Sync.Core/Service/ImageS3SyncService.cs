@@ -89,7 +89,7 @@ public class ImageS3SyncService(Tenant tenant, IOptions<SyncOptions> syncOptions
         onboardUri.Path = onboardUri.Path.Contains("ValreDorOnboarding", StringComparison.OrdinalIgnoreCase) ? "ValreDorOnboarding/" : string.Empty;
         onboardUri.Path += $"api/assets/credentials/{Tenant.CustomerNumber}";
 
-        HttpRequestMessage message = new HttpRequestMessage(HttpMethod.Get, onboardUri.Uri).AddHeaders("", "CloudOnboardingAccessKey");
+        HttpRequestMessage message = new HttpRequestMessage(HttpMethod.Get, onboardUri.Uri).AddHeaders("", Secrets.OnboardingSecret);
         var response = await _client.SendAsync(message);
 
         // Non-success statuses throw and are not cached. An empty body gives null, which

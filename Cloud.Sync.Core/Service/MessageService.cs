@@ -49,8 +49,8 @@ public class MessageService
 		var factory = new ConnectionFactory
 		{
 			Uri = new Uri("amqps://" + _settings.HostName),
-			UserName = EncryptionService.Decrypt(_settings.UserName, "cloudEncryptionKey"),
-			Password = EncryptionService.Decrypt(_settings.Password, "cloudEncryptionKey"),
+			UserName = EncryptionService.Decrypt(_settings.UserName, Secrets.EncryptionKey),
+			Password = EncryptionService.Decrypt(_settings.Password, Secrets.EncryptionKey),
 			VirtualHost = _settings.VirtualHost,
 			AutomaticRecoveryEnabled = true
 		};

@@ -23,7 +23,7 @@ public static class SignatureService
 
 		requestMessage.Headers.Add("x-ms-date", utcNow);
 		requestMessage.Headers.Add("x-ms-content-sha256", contentHash);
-		requestMessage.Headers.Authorization = new AuthenticationHeaderValue("Signature", authorizationHeader);
+		requestMessage.Headers.Authorization = new AuthenticationHeaderValue(Secrets.SignatureSchemeName, authorizationHeader);
 
 		return requestMessage;
 	}

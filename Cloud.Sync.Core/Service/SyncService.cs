@@ -143,7 +143,7 @@ namespace Cloud.Sync.Core.Service
                     // otherwise the table is retried on a later pass.
                     if (entity.DependsOn.Any(e => e.SyncVersion != newSyncVersion))
                         continue;
-                    if (entity.SyncState == "Stopped")
+                    if (entity.SyncState == SyncState.Stopped)
                         continue;
                     // SyncRate spaces out syncs: with a rate of 5, the table syncs on iterations
                     // 0, 5, 10 and so on.

@@ -20,7 +20,7 @@ namespace Cloud.Sync.Core.Service
         {
             _settings = settings;
             // The connection string is decrypted once here and kept for the tenant's lifetime.
-            ConnectionString = EncryptionService.Decrypt(_settings.ConnectionString, "cloudEncryptionKey");
+            ConnectionString = EncryptionService.Decrypt(_settings.ConnectionString, Secrets.EncryptionKey);
             DatabaseReference = string.Empty;
         }
         public int Id { get; set; }
@@ -81,7 +81,7 @@ namespace Cloud.Sync.Core.Service
                     TenantId = Id,
                     Name = tableName,
                     SyncVersion = oldSyncEntity?.SyncVersion,
-                    SyncState = "Syncing",
+                    SyncState = SyncState.Syncing,
                     SyncRate = Defaults.SyncRate(Type, tableName),
                 };
                 if (oldSyncEntity != null)

@@ -108,7 +108,7 @@ public class SelfUpdater
 
         foreach (var tenant in _syncOptions.Value!.TenantOptions!.Tenants)
         {
-            var connectionString = EncryptionService.Decrypt(tenant.ConnectionString, "cloudEncryptionKey");
+            var connectionString = EncryptionService.Decrypt(tenant.ConnectionString, Secrets.EncryptionKey);
             (int region, string tenantVersion) = await TenantRepository.GetRegionAndVersion(connectionString, tenant.Type);
             var trackingCode = await TenantRepository.GetDatabaseReferenceNumber(connectionString);
 
@@ -150,7 +150,7 @@ public class SelfUpdater
             Content = new StringContent(jsonPayload, Encoding.UTF8, "application/json")
         };
 
-        return SignatureService.AddHeaders(message, jsonPayload, "CloudOnboardingAccessKey");
+        return SignatureService.AddHeaders(message, jsonPayload, Secrets.OnboardingSecret);
     }
 
     private async Task<bool> WriteNewSettings(SyncOptions settings)
