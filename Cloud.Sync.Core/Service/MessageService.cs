@@ -84,7 +84,7 @@ public class MessageService
             // Get the next publish sequence number before publishing
             var sequenceNumber = _channel.NextPublishSeqNo;
 
-            // 1. Publish data batch
+            // Publish data batch
             foreach (var staging in stagingBatch)
             {
                 // Calculate the delivery tag for this message (sequential from nextPublishSeqNo)
