@@ -5,7 +5,6 @@ using Cloud.Sync.Core.Repository;
 using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;
 using Serilog;
-using System.Diagnostics;
 using System.IO.Compression;
 using System.Text.Json;
 
@@ -279,6 +278,5 @@ public class EntityService<TEntity> : IEntityService
         return Task.CompletedTask;
     }
     
-    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
     private MessageService messageService; 
 }
